@@ -46,12 +46,16 @@ public class CaControler : MonoBehaviour
     public void Start()
     {
         level = PlayerPrefs.GetFloat("_level", 1);
+        // Half the background size bounds spawn positions, taken as symmetric around the origin.
+        // They are set before the boss spawns, so its y is random like every fish's.
+        Vector2 size = BackGround.GetComponent<SpriteRenderer>().bounds.size;
+        LimitY = size.y / 2;
+        LimitX = size.x / 2;
         if (level == 10)
         {
             // Boss levels 10, 20 and 30 each spawn one boss from LissBoss, indexed 0 to 2.
             // Random.Range(0, 2) on ints yields 0 or 1, so only vitri[0] or vitri[1] is picked as
-            // the x side. LimitY is still 0 here because KhoiTaoLevel sets it later, so the boss y
-            // is always 0.
+            // the x side.
             LissBoss[0].Spawn(new Vector3(vitri[UnityEngine.Random.Range(0, 2)].position.x, UnityEngine.Random.Range(-LimitY, LimitY)), transform.rotation).transform.SetParent(gameObject.transform);
 
         }
@@ -127,8 +131,8 @@ public class CaControler : MonoBehaviour
         else
         {
             InvokeRepeating("CountTime", 1f, 1f);
-            // SinhCa has no delay, and InvokeRepeating only starts it on a later frame; LimitY is
-            // computed below in this same call, so the first wave already uses the real bounds.
+            // SinhCa has no delay; LimitY was already set in Start, so the first wave uses the
+            // real bounds.
             InvokeRepeating("SinhCa", 0, 2.5f);
             InvokeRepeating("SaoBien", 0f, 5f);
             InvokeRepeating("RandomWater", 5f, 15f);
@@ -137,11 +141,6 @@ public class CaControler : MonoBehaviour
       
       
 
-        
-        // Half the background size bounds spawn positions, taken as symmetric around the origin.
-        Vector2 size = BackGround.GetComponent<SpriteRenderer>().bounds.size;
-        LimitY = size.y / 2;
-        LimitX = size.x / 2;
 
         // Preview skeletons use the same odd-index entries as the spawned fish, so caloai lists
         // must line up with the loai lists.

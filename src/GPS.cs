@@ -145,13 +145,13 @@ public class GPS : MonoBehaviour
                     string myScore = "Leaderboards:\n";
 
                     // IdUsers and Scores need at least as many entries as there are scores
-                    // returned. myScore keeps growing, so text i shows the header and entries 0 to
-                    // i; the third text shows three lines.
+                    // returned. Row i shows entry i's user id; myScore collects the whole list for
+                    // the log.
                     for (int i = 0; i < lb.scores.Length; i++)
                     {
                             myScore += "\t" + lb.scores[i].userID + " " +
                                 lb.scores[i].formattedValue + " " + lb.scores[i].date + "\n";
-                            IdUsers[i].text = myScore;
+                            IdUsers[i].text = lb.scores[i].userID;
                             Scores[i].text = lb.scores[i].value.ToString();
                     }
 

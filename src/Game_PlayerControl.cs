@@ -582,7 +582,7 @@ public class Game_PlayerControl : MonoBehaviour
             if (scoreplayer > PlayerPrefs.GetFloat("bestscore", 0))
             {
                 PlayerPrefs.SetFloat("bestscore", scoreplayer);
-                GooglePlayServicesScript.ReportScore("LEADERBOARD_ID_PLACEHOLDER", (int)scoreplayer);
+                GPS.Ins.PostToLeaderboard((int)scoreplayer, "LEADERBOARD_ID_PLACEHOLDER");
 
             }
             if (player.x > transform.position.x)
@@ -1004,8 +1004,7 @@ public class Game_PlayerControl : MonoBehaviour
             PlayerPrefs.SetInt("_coin", _coind - 50);
             somang = 2;
             XuLyMang();
-            // This shows the balance from before the 50 were taken.
-            txtCoin.text = _coind + "";
+            txtCoin.text = PlayerPrefs.GetInt("_coin", 0) + "";
             PopupLose.transform.DOScale(new Vector3(1, 0, 1), 0.3f).SetUpdate(true).OnComplete(delegate
             {
                 PopupLose.SetActive(false);
@@ -1026,12 +1025,12 @@ public class Game_PlayerControl : MonoBehaviour
     public void btnLeaderBoard()
     {
         SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
-        GooglePlayServicesScript.ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
+        GPS.Ins.ShowLearderboarchUI();
     }
     public void btnAtrischment()
     {
         SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
-        GooglePlayServicesScript.ShowAchievementsUI();
+        GPS.Ins.ShowAchievementsUI();
     }
 
     // videos ads

@@ -16,7 +16,7 @@ public class ShopManager : MonoBehaviour {
 	/// </summary>
 	public void Start () {
 		lightning.text = PlayerPrefs.GetInt("lightning",0).ToString ();
-		speedup.text = PlayerPrefs.GetInt ("speedup", 0).ToString ();
+		speedup.text = PlayerPrefs.GetInt ("itemhut", 0).ToString ();
 		Baoveprotect.text = PlayerPrefs.GetInt ("protect", 0).ToString ();
 		txtItemhut.text = PlayerPrefs.GetInt ("itemhut", 0).ToString ();
 		if (txtlightningPlay != null) {

@@ -190,11 +190,11 @@ public class UIControll : MonoBehaviour
     public void btnLeaderBoard()
     {
         SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
-        GooglePlayServicesScript.ShowLeaderboardUI("LEADERBOARD_ID");
+        GPS.Ins.ShowLearderboarchUI();
     }
     public void btnAtrischment()
     {
         SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
-        GooglePlayServicesScript.ShowAchievementsUI();
+        GPS.Ins.ShowAchievementsUI();
     }
 }

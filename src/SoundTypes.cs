@@ -1,0 +1,19 @@
+public enum SoundTypes
+{
+    TouchBtn,
+    eatCa,
+    showWin,
+    showLost,
+    playerdie,
+    eat_coin,
+    eat_Bomb,
+    PlayerLvUp,
+    eat_Saobien,
+    eat_Sua,
+    hoisinh,
+    water1,
+    water2,
+    water3,
+    water4,
+    tiengset
+}
