@@ -75,12 +75,15 @@ public static class Program
     /// <summary>The active object of that name.</summary>
     public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
-    /// <summary>What a button's on-click entry does: a public method of the active component of that type.</summary>
+    /// <summary>
+    /// What a button's on-click entry does: a public method of the active component of that type,
+    /// or of an inactive one (a popup's button may name the hidden player), as Unity's events do.
+    /// </summary>
     static void Call(string target, string argument)
     {
         string[] part = target.Split('.');
         Type type = typeof(Game_PlayerControl).Assembly.GetType(part[0]);
-        Component component = type == null ? null : Engine.Objects.Where(o => o.activeInHierarchy)
+        Component component = type == null ? null : Engine.Objects.OrderBy(o => !o.activeInHierarchy)
             .Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null);
         MethodInfo method = type?.GetMethod(part[1], BindingFlags.Public | BindingFlags.Instance);
         if (component == null || method == null)

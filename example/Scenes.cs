@@ -30,14 +30,16 @@ public static class Scenes
         manager.AudioSources = new List<AudioSource> { sound.AddComponent<AudioSource>(), sound.AddComponent<AudioSource>() };
         foreach (string clip in Enum.GetNames(typeof(SoundTypes)))
             typeof(SoundManagerController).GetField(clip).SetValue(manager, Clip(clip));
-        Obj("DataJson").AddComponent<CreatDataJson>();
+        // Kept across scenes by CreatDataJson, so the store keeps the listener it was started with.
+        GameObject data = Obj("DataJson");
+        data.AddComponent<CreatDataJson>();
+        data.AddComponent<UnityIap>();
         GPS gps = Obj("GPS").AddComponent<GPS>();
         for (int i = 0; i < 3; i++)
         {
             gps.IdUsers.Add(Label("IdUser" + i, gps.gameObject));
             gps.Scores.Add(Label("Score" + i, gps.gameObject));
         }
-        Obj("UnityIap").AddComponent<UnityIap>();
         Obj("Admob").AddComponent<DemoAdmob>();
         Obj("StartApp").AddComponent<StartAppBackPlugin>();
 
@@ -193,6 +195,8 @@ public static class Scenes
         CaControler ca = sea.AddComponent<CaControler>();
         pc.Cacontroler = sea;
         ca.BackGround = background;
+        // A serialized list is empty, never null, in a scene.
+        ca.listInt = new List<int>();
         ca.PanelHoiThoai = talk;
         ca.TextHoithoai = pc.TextHoithoai;
         ca.txtTime = Label("txtTime", hud);

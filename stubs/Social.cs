@@ -46,7 +46,7 @@ namespace UnityEngine.SocialPlatforms
 
     /// <summary>
     /// The plain in-memory platform: the local user signs in whenever asked, and each board keeps
-    /// the best score reported by each user.
+    /// every score reported to it.
     /// </summary>
     public class Local : ISocialPlatform
     {
@@ -70,12 +70,7 @@ namespace UnityEngine.SocialPlatforms
                 list = new List<Score>();
                 boards[board] = list;
             }
-            Score old = list.Find(s => s.userID == user.id);
-            if (old == null || score > old.value)
-            {
-                list.Remove(old);
-                list.Add(new Score(user.id, score, DateTime.Now));
-            }
+            list.Add(new Score(user.id, score, DateTime.Now));
             callback?.Invoke(true);
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -20,13 +21,19 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Console.SetOut(log);
+        // Each test is a fresh launch of the game: its static state starts over.
+        typeof(UnityIap).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GPS).GetField("sAutoAuthenticate", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        UnityEngine.Purchasing.UnityPurchasing.PaysInTest = false;
         Program.Start(saves);
     }
 
+    /// <summary>A script's exception is only logged, as in Unity; here it fails the test.</summary>
     public void Dispose()
     {
         Console.SetOut(console);
         Directory.Delete(saves, true);
+        Assert.DoesNotContain("Exception:", log.ToString());
     }
 
     protected static void Run(params string[] commands)
@@ -38,11 +45,22 @@ public abstract class Play : IDisposable
     protected static string Text(string name) => Find(name).GetComponent<Text>().text;
     protected static T The<T>() where T : Component => (T)Engine.Objects.First(o => o.activeInHierarchy && o.GetComponent<T>() != null).GetComponent<T>();
 
+    protected static Game_PlayerControl Player => Game_PlayerControl.Instance;
+    protected static CaControler Sea => CaControler.ins;
+    protected static void Wait(float seconds) => Program.Run(FormattableString.Invariant($"wait {seconds}"));
+
+    /// <summary>Spawns a prefab's copy where the player is, as the level's own spawns do.</summary>
+    protected static GameObject AtPlayer(GameObject prefab, float dx = 0) =>
+        prefab.Spawn(Player.transform.position + new Vector3(dx, 0, 0));
+
+    /// <summary>Level 1 with its dialogue still open: the player is in play and nothing spawns.</summary>
+    protected static void Sandbox() => StartLevel(1, false);
+
     /// <summary>Level n from the map, with level 1's dialogue stepped through.</summary>
-    protected static void StartLevel(int n)
+    protected static void StartLevel(int n, bool skipDialogue = true)
     {
         PlayerPrefs.SetFloat("Maxlv", n);
         Run("call UIControll.btnPlay", "click " + n);
-        if (n == 1) Run("call CaControler.btnSkip", "call CaControler.btnSkip", "call CaControler.btnSkip", "call CaControler.btnSkip");
+        if (n == 1 && skipDialogue) Run("call CaControler.btnSkip", "call CaControler.btnSkip", "call CaControler.btnSkip", "call CaControler.btnSkip");
     }
 }

@@ -37,11 +37,11 @@ namespace UnityEngine
         /// <summary>Every live GameObject, for the host's view of the screen.</summary>
         public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed).ToArray();
 
-        /// <summary>Drops every object, timer and saved value in memory and reads the saves from dataPath.</summary>
+        /// <summary>Destroys every object, drops timers and saved values in memory, and reads the saves from dataPath.</summary>
         public static void Reset(string dataPath)
         {
-            foreach (GameObject go in objects) Kill(go);
-            objects.Clear();
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && go.transform.parent == null) Destroy(go);
             behaviours.Clear();
             colliders.Clear();
             invokes.Clear();
