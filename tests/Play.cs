@@ -32,7 +32,7 @@ public abstract class Play : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        Directory.Delete(saves, true);
+        if (Directory.Exists(saves)) Directory.Delete(saves, true);
         Assert.DoesNotContain("Exception:", log.ToString());
     }
 
