@@ -208,9 +208,6 @@ namespace UnityEngine
 
         // --- Instantiate: clones the hierarchy and copies each component's fields, pointing
         // references inside the cloned hierarchy at the clones.
-        internal static GameObject Clone(GameObject original) =>
-            Clone(original, original.transform.position, original.transform.rotation);
-
         internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<Object, Object>();

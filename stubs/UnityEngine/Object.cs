@@ -19,18 +19,8 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            if (original is GameObject go) return Engine.Clone(go) as T;
-            if (original is Component c) return Engine.Clone(c.gameObject).GetComponent(c.GetType()) as T;
-            throw new ArgumentException("Instantiate: only GameObjects and components are cloned here");
-        }
-
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            GameObject go = Engine.Clone(original, position, rotation);
-            return go;
-        }
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
+            Engine.Clone(original, position, rotation);
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DestroyImmediate(Object obj) => Engine.Destroy(obj);
