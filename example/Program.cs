@@ -104,14 +104,16 @@ public static class Program
         }
     }
 
-    /// <summary>One line per active object: its name, position and text.</summary>
+    /// <summary>One line per active object: its name, position, text and the clips its AudioSources play.</summary>
     public static string Show()
     {
         var screen = new StringBuilder();
         foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             string text = o.GetComponent<Text>()?.text ?? o.GetComponent<TextMesh>()?.text;
-            screen.AppendLine(o.name + " " + o.transform.position + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\""));
+            string sounds = string.Join(",", o.GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name));
+            screen.AppendLine(o.name + " " + o.transform.position + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\"")
+                + (sounds == "" ? "" : " playing " + sounds));
         }
         return screen.ToString();
     }

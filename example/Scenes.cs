@@ -121,6 +121,8 @@ public static class Scenes
             pc.ListChildPlayer[i].AddComponent<_2dxFX_Lightning>();
         }
         pc.Baove = Obj("Baove", player);
+        // The spawn shield is on with the ring that Awake shows; Tatbaove drops both.
+        pc.vongbaove = true;
         pc.Giatdien = Obj("Giatdien", player, 0, 0, false);
         pc.bongbong = Obj("bongbong", player, 0, 0, false);
         pc.bongbong_win = Obj("bongbong_win", player, 0, 0, false);
@@ -223,7 +225,7 @@ public static class Scenes
                 fishControl.eat = "eat";
                 fishControl.isLeft = v == 1;
                 Obj("Skeleton", f).AddComponent<SkeletonAnimation>();
-                Obj("Star", f, 0, 0.5f);
+                Obj("Star", f, 0, 0.5f, false);
                 kinds[k].Add(f);
             }
         }

@@ -51,6 +51,14 @@ public class CaControler : MonoBehaviour
         Vector2 size = BackGround.GetComponent<SpriteRenderer>().bounds.size;
         LimitY = size.y / 2;
         LimitX = size.x / 2;
+        // A boss that an earlier round left under this object is recycled before this level's spawns.
+        foreach (Transform child in transform)
+        {
+            if (child.GetComponent<BossController>() != null)
+            {
+                child.gameObject.Recycle();
+            }
+        }
         if (level == 10)
         {
             // Boss levels 10, 20 and 30 each spawn one boss from LissBoss, indexed 0 to 2.

@@ -557,6 +557,7 @@ public class Game_PlayerControl : MonoBehaviour
         ChildPlayer.transform.localScale = Vector3.zero;
         ChildPlayer.transform.DOScale(new Vector3(-1, 1, 0), 0.5f).SetEase(Ease.InOutBack).SetUpdate(true);
         Baove.gameObject.SetActive(true);
+        CancelInvoke("Tatbaove");
         Invoke("Tatbaove", 5);
     }
     //tat vong bao ve
@@ -801,6 +802,7 @@ public class Game_PlayerControl : MonoBehaviour
         {
             SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
             HoiSinh();
+            ischecklose = false;
             Cacontroler.SetActive(true);
             CaControler.ins.CancelInvoke("CountTime");
             CaControler.ins.CancelInvoke("SinhCa");

@@ -46,7 +46,7 @@ namespace UnityEngine.SocialPlatforms
 
     /// <summary>
     /// The plain in-memory platform: the local user signs in whenever asked, and each board keeps
-    /// every score reported to it.
+    /// each player's best reported score.
     /// </summary>
     public class Local : ISocialPlatform
     {
@@ -70,7 +70,13 @@ namespace UnityEngine.SocialPlatforms
                 list = new List<Score>();
                 boards[board] = list;
             }
-            list.Add(new Score(user.id, score, DateTime.Now));
+            // One best score per player: a report replaces it only when it is higher.
+            Score best = list.Find(s => s.userID == user.id);
+            if (best == null || best.value < score)
+            {
+                list.Remove(best);
+                list.Add(new Score(user.id, score, DateTime.Now));
+            }
             callback?.Invoke(true);
         }
 

@@ -11,14 +11,17 @@ public class JobTests : Play
     [Fact]
     public void StartAndMainMenu()
     {
-        PlayerPrefs.SetInt("_coin", 25);
+        PlayerPrefs.SetInt("_coin", 400);
         PlayerPrefs.SetInt("skinplayer", 2);
         Program.Start(saves);
         Assert.True(Find("SoundManager").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(4000, JsonHelper.FromJson<DataPlayerShop>(PlayerPrefs.GetString("DataShopPlayer"))[3].giatien);
         Assert.True(Social.localUser.authenticated);
-        Assert.Equal("25", Text("TxtCoin"));
+        Assert.Equal("400", Text("TxtCoin"));
         Assert.Equal("player3", Find("MenuFish").GetComponent<SkeletonGraphic>().skeletonDataAsset.name);
+        Run("call UIControll.btnShop", "call ShopManager.ButtonSkin", "call ShopManager.ButtonMuaSkin 1", "call ShopManager.btnTatShop");
+        Run("call UIControll.btnPlay", "call UIControll.btnBack");
+        Assert.Equal("player2", Find("MenuFish").GetComponent<SkeletonGraphic>().skeletonDataAsset.name);
     }
 
     [Fact]
@@ -224,6 +227,7 @@ public class JobTests : Play
         PlayerPrefs.SetInt("_coin", 60);
         StartLevel(11);
         Player.somang = 1;
+        Player.vongbaove = false;
         AtPlayer(Sea.Bomb);
         Run("wait 0.1", "call Game_PlayerControl.btnHoiSinh");
         Assert.Equal(10, PlayerPrefs.GetInt("_coin"));
@@ -276,6 +280,12 @@ public class JobTests : Play
         Assert.False(bomb.activeSelf);
         Assert.False(fish.activeSelf);
         GameObject blast = Engine.Objects.First(o => o.name == "ExploNo(Clone)");
+        Assert.True(blast.activeSelf);
+        Wait(3);
+        Assert.False(blast.activeSelf);
+        Sea.Bomb.Spawn(fish.transform.position);
+        Sea.loai4[0].Spawn(fish.transform.position);
+        Wait(0.1f);
         Assert.True(blast.activeSelf);
         Wait(3);
         Assert.False(blast.activeSelf);

@@ -53,8 +53,12 @@ public abstract class Play : IDisposable
     protected static GameObject AtPlayer(GameObject prefab, float dx = 0) =>
         prefab.Spawn(Player.transform.position + new Vector3(dx, 0, 0));
 
-    /// <summary>Level 1 with its dialogue still open: the player is in play and nothing spawns.</summary>
-    protected static void Sandbox() => StartLevel(1, false);
+    /// <summary>Level 1 with its dialogue still open, past the spawn shield: the player is in play and nothing spawns.</summary>
+    protected static void Sandbox()
+    {
+        StartLevel(1, false);
+        Wait(5.1f);
+    }
 
     /// <summary>Level n from the map, with level 1's dialogue stepped through.</summary>
     protected static void StartLevel(int n, bool skipDialogue = true)

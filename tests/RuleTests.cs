@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -53,11 +54,16 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void TheShieldSavesALife_TheBossTakesOne()
+    public void TheShieldSavesALife_AtTheStartAndAfterAnEarlyRestart_TheBossTakesOne()
     {
         PlayerPrefs.SetInt("protect", 1);
-        Sandbox();
-        Run("call Game_PlayerControl.BatBaove");
+        StartLevel(1, false);
+        AtPlayer(Sea.Bomb);
+        Wait(2);
+        Assert.Equal(4, Player.somang);
+        Run("call Game_PlayerControl.RestartPlay", "wait 4");
+        Assert.True(Player.vongbaove);
+        Run("wait 1.1", "call Game_PlayerControl.BatBaove");
         AtPlayer(Sea.Bomb);
         Wait(0.1f);
         Assert.Equal(4, Player.somang);
@@ -145,22 +151,31 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void TheBossOfLevelTenAppearsAtARandomHeight()
+    public void TheBossOfLevelTenAppearsAtARandomHeight_OnceAfterAVideoRevive_AndNotInLevelEleven()
     {
         StartLevel(10);
         GameObject boss = Find("Boss1(Clone)");
         Assert.NotEqual(0, boss.transform.position.y);
         Assert.InRange(boss.transform.position.y, -10, 10);
+        Player.somang = 1;
+        Player.vongbaove = false;
+        AtPlayer(Sea.Bomb);
+        Run("wait 0.1", "call Game_PlayerControl.btnVideoAdsHoiSinh");
+        Assert.Single(Engine.Objects, o => o.name == "Boss1(Clone)" && o.activeInHierarchy);
+        Player.scorekinhnghiem = Player.MaxScoreLv - 1;
+        AtPlayer(Sea.loai1[0]);
+        Run("wait 0.1", "call Game_PlayerControl.LoadSeenPlay", "call CaControler.btnSkip");
+        Assert.Equal(11, PlayerPrefs.GetFloat("_level"));
+        Assert.DoesNotContain(Engine.Objects, o => o.name == "Boss1(Clone)" && o.activeInHierarchy);
     }
 
     [Fact]
-    public void OnlyAHigherScoreIsPosted_AndEachRowShowsItsOwnEntry()
+    public void OnlyAHigherScoreIsPosted()
     {
         foreach (int score in new[] { 100, 200, 300, 250 })
             GPS.Ins.PostToLeaderboard(score, "rows");
-        Run("call GPS.LoadListScore rows");
-        Assert.Equal(new[] { "300", "200", "100" }, GPS.Ins.Scores.Select(t => t.text));
-        Assert.All(GPS.Ins.IdUsers, t => Assert.Equal("local", t.text));
+        Assert.Single(Regex.Matches(log.ToString(), "Not reporting score"));
+        Assert.Contains("250 <= 300", log.ToString());
     }
 
     [Theory]
@@ -177,7 +192,7 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void ReplayingAWonLevelStaysOnIt_AndEscapeDoesNotPauseTheLoseScreen()
+    public void ReplayingAWonLevelStaysOnIt_AndEscapeDoesNotPauseTheLoseScreen_ButDoesAfterAVideoRevive()
     {
         Sandbox();
         Player.scorekinhnghiem = 119;
@@ -191,5 +206,7 @@ public class RuleTests : Play
         Run("wait 0.1", "key Escape");
         Assert.Null(Find("PopupPause"));
         Assert.NotNull(Find("PopupLose"));
+        Run("call Game_PlayerControl.btnVideoAdsHoiSinh", "key Escape");
+        Assert.NotNull(Find("PopupPause"));
     }
 }

@@ -66,7 +66,7 @@ namespace UnityEngine
                     b.started = true;
                     Send(b, "Start");
                 }
-            Physics();
+            if (Time.timeScale > 0) Physics();
             foreach (Behaviour b in behaviours.ToArray())
                 if (b.started && b.live && !b.destroyed) Send(b, "Update");
             RunInvokes();
@@ -116,7 +116,6 @@ namespace UnityEngine
 
         static void DeactivateTree(GameObject go)
         {
-            if (!go.activeSelf) return;
             foreach (Component c in go.components.ToArray())
             {
                 if (c is Behaviour b && b.live)
@@ -127,7 +126,8 @@ namespace UnityEngine
                 if (c is Collider2D col) touching.RemoveWhere(p => p.Item1 == col || p.Item2 == col);
             }
             coroutines.RemoveAll(r => r.owner.gameObject == go);
-            foreach (Transform child in go.transform) DeactivateTree(child.gameObject);
+            foreach (Transform child in go.transform)
+                if (child.gameObject.activeSelf) DeactivateTree(child.gameObject);
         }
 
         static void Activate(GameObject go)
@@ -359,6 +359,7 @@ namespace UnityEngine
 
         // --- 2D triggers: box overlaps of active, enabled colliders; both sides hear of a new
         // overlap (Enter) and of one that ended (Exit). Scripts hear even while disabled.
+        // As in Unity, physics does not step while Time.timeScale is 0.
         static void Physics()
         {
             Collider2D[] live = colliders.Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
