@@ -52,34 +52,47 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class InterstitialAd
+    /// <summary>What both full-screen ads share: a load readies one ad, and showing it uses it up.</summary>
+    public abstract class FullScreenAd
     {
-        readonly string adUnitId;
         bool loaded;
-
-        public InterstitialAd(string adUnitId)
-        {
-            this.adUnitId = adUnitId;
-        }
-
-        public void LoadAd(AdRequest request)
-        {
-            loaded = true;
-        }
 
         public bool IsLoaded()
         {
             return loaded;
         }
 
+        protected void Load()
+        {
+            loaded = true;
+        }
+
+        /// <summary>Uses up the loaded ad; false when none was loaded.</summary>
+        protected bool UseLoaded()
+        {
+            bool was = loaded;
+            loaded = false;
+            return was;
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
+        public InterstitialAd(string adUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            Load();
+        }
+
         public void Show()
         {
-            if (!loaded)
+            if (UseLoaded())
             {
-                return;
+                Debug.Log("Interstitial ad shown");
             }
-            loaded = false;
-            Debug.Log("Interstitial ad shown");
         }
     }
 
@@ -89,10 +102,9 @@ namespace GoogleMobileAds.Api
         public double Amount { get; set; }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
         static RewardBasedVideoAd instance;
-        bool loaded;
 
         public static RewardBasedVideoAd Instance => instance ??= new RewardBasedVideoAd();
 
@@ -100,21 +112,15 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = true;
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
+            Load();
         }
 
         public void Show()
         {
-            if (!loaded)
+            if (!UseLoaded())
             {
                 return;
             }
-            loaded = false;
             Debug.Log("Rewarded video ad shown");
             OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
         }
