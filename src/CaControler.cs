@@ -115,6 +115,8 @@ public class CaControler : MonoBehaviour
     void KhoiTaoLevel()
     {
         
+        // The repeating spawns of an earlier round stop before this round schedules its own.
+        CancelInvoke();
         CreatLevel(level);
         // Even indexes 0 to 14 are counts; the odd index after each count is the prefab index for
         // loai1 to loai4. For example, data "2,0,1,3,..." spawns two loai1[0] and one loai1[3] per

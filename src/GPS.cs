@@ -21,9 +21,9 @@ public class GPS : MonoBehaviour
     // whether we are currently trying to authenticate:
     bool mAuthenticating = false;
 
-    // the highest score we've managed to post successfully (to avoid
+    // the highest score we've managed to post successfully to each leaderboard (to avoid
     // posting the same score over and over):
-    int mHighestPostedScore = 0;
+    Dictionary<string, int> mHighestPostedScore = new Dictionary<string, int>();
 
     public List<Text> IdUsers = new List<Text>();
     public List<Text> Scores = new List<Text>();
@@ -107,24 +107,27 @@ public class GPS : MonoBehaviour
         if (Authenticated) Social.ShowAchievementsUI();
     }
     /// <summary>
-    /// Post a score to the leaderboard if signed in and higher than the last posted score.
+    /// Post a score to the leaderboard if signed in and higher than the last score posted to it.
     /// </summary>
     /// <param name="score">The score to post.</param>
     public void PostToLeaderboard(int score,string id)
     {
-        // mHighestPostedScore is one value shared across every leaderboard id. It starts at 0 each
-        // time this object is created.
-        if (Authenticated && score > mHighestPostedScore)
+        // mHighestPostedScore keeps one value for each leaderboard id. It starts empty each time
+        // this object is created.
+        int highest;
+        mHighestPostedScore.TryGetValue(id, out highest);
+        if (Authenticated && score > highest)
         {
-            Social.ReportScore(score, id, (bool success) => {});
-            // Recorded as soon as the report is sent. The callback's result is ignored, so the
-            // same score is not sent again even if the report failed.
-            mHighestPostedScore = score;
+            Social.ReportScore(score, id, (bool success) =>
+            {
+                // Recorded only once the report succeeds, so a failed one is sent again later.
+                if (success) mHighestPostedScore[id] = score;
+            });
         }
         else
         {
             Debug.LogWarning("Not reporting score, auth = "+
-                Authenticated + " " + score + " <= " + mHighestPostedScore);
+                Authenticated + " " + score + " <= " + highest);
         }
     }
     public void LoadListScore(string id)

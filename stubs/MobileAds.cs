@@ -50,6 +50,11 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log("Banner ad shown at " + position + " (" + adUnitId + ")");
         }
+
+        public void Destroy()
+        {
+            Debug.Log("Banner ad destroyed (" + adUnitId + ")");
+        }
     }
 
     /// <summary>What both full-screen ads share: a load readies one ad, and showing it uses it up.</summary>
@@ -78,6 +83,8 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : FullScreenAd
     {
+        public event EventHandler<EventArgs> OnAdLoaded;
+
         public InterstitialAd(string adUnitId)
         {
         }
@@ -85,6 +92,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Load();
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public void Show()

@@ -306,6 +306,9 @@ public class JobTests : Play
         GPS.Ins.PostToLeaderboard(200, "board");
         Run("call GPS.LoadListScore board");
         Assert.Equal(new[] { "local", "300", "" }, new[] { Text("IdUser0"), Text("Score0"), Text("Score1") });
+        GPS.Ins.PostToLeaderboard(200, "other");
+        Run("call GPS.LoadListScore other");
+        Assert.Equal("200", Text("Score0"));
     }
 
     [Fact]

@@ -120,7 +120,7 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void WalledLevelsKeepTheFishBehindTheWall_AndTheSeaSwimsLeft()
+    public void WalledLevelsKeepTheFishBehindTheWall_AndTheSeaSwimsLeft_AtOneRateAfterARestart()
     {
         StartLevel(3);
         Assert.Equal(0, PlayerPrefs.GetInt("chedochoi"));
@@ -132,6 +132,10 @@ public class RuleTests : Play
         float x = fish.transform.position.x;
         Wait(0.5f);
         Assert.True(fish.transform.position.x < x);
+        Run("call Game_PlayerControl.RestartPlay");
+        foreach (GameObject o in Engine.Objects.Where(o => o.tag == "ca" && o.activeInHierarchy)) o.Recycle();
+        Wait(3.05f);
+        Assert.InRange(Engine.Objects.Count(o => o.tag == "ca" && o.activeInHierarchy), 1, 10);
         Program.Start(saves);
         StartLevel(4);
         Assert.Equal(1, PlayerPrefs.GetInt("chedochoi"));
