@@ -182,11 +182,9 @@ public class CaControler : MonoBehaviour
         listInt = new List<int>();
         TextAsset _textasset = (TextAsset)Resources.Load("lv" + lv);
         string[] text = _textasset.text.Split(',');
-        Char[] TrimChar = { ' ' };
         foreach (var item in text)
         {
-            string _stringpaser = item.Replace(" ", string.Empty);
-            listInt.Add(Convert.ToInt32(_stringpaser));
+            listInt.Add(Convert.ToInt32(item.Replace(" ", string.Empty)));
 
         }
 
@@ -323,19 +321,19 @@ public class CaControler : MonoBehaviour
         // 0 to 8.
         if (random <= level)
         {
-            SuaGiatDien.Spawn(new Vector3(UnityEngine.Random.Range(-LimitX, LimitX), vitri[2].position.y), transform.rotation).transform.SetParent(gameObject.transform); ;
+            SuaGiatDien.Spawn(new Vector3(UnityEngine.Random.Range(-LimitX, LimitX), vitri[2].position.y), transform.rotation).transform.SetParent(gameObject.transform);
 
         }
         if (random <= level + 20)
         {
-            Xuroi.Spawn(new Vector3(UnityEngine.Random.Range(-LimitX, LimitX), vitri[3].position.y), transform.rotation).transform.SetParent(gameObject.transform); ;
+            Xuroi.Spawn(new Vector3(UnityEngine.Random.Range(-LimitX, LimitX), vitri[3].position.y), transform.rotation).transform.SetParent(gameObject.transform);
 
         }
         // Bombs only appear after level 5, read again from the stored level.
         if (random <= level && PlayerPrefs.GetFloat("_level", 1) >5)
         {
           
-            Bomb.Spawn(new Vector3(UnityEngine.Random.Range(-LimitX, LimitX), vitri[3].position.y), transform.rotation).transform.SetParent(gameObject.transform); ;
+            Bomb.Spawn(new Vector3(UnityEngine.Random.Range(-LimitX, LimitX), vitri[3].position.y), transform.rotation).transform.SetParent(gameObject.transform);
         }
 
 

@@ -1088,7 +1088,6 @@ public class Game_PlayerControl : MonoBehaviour
 
     public void TestCongCoin()
     {
-        int _coind = PlayerPrefs.GetInt("_coin", 0);
         // This sets the coin balance to a fixed 40000, replacing whatever was there.
         PlayerPrefs.SetInt("_coin", 40000);
     }

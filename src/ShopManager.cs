@@ -59,9 +59,8 @@ public class ShopManager : MonoBehaviour {
 		SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
 		int temp = PlayerPrefs.GetInt ("_coin", 0);
 		// Each power-up costs 10 coins. A balance of exactly 10 can buy one and is left at 0.
-		if (PlayerPrefs.GetInt ("_coin", 0) >= 10) { PlayerPrefs.SetInt ("_coin", temp -= 10);
-			int j = PlayerPrefs.GetInt ("lightning", 0);
-			PlayerPrefs.SetInt ("lightning", j += 1);
+		if (PlayerPrefs.GetInt ("_coin", 0) >= 10) { PlayerPrefs.SetInt ("_coin", temp - 10);
+			PlayerPrefs.SetInt ("lightning", PlayerPrefs.GetInt ("lightning", 0) + 1);
             // Re-running Start also switches back to the item tab and hides the coin notice.
             Start ();
 		} else {
@@ -74,9 +73,8 @@ public class ShopManager : MonoBehaviour {
 	public void btnItemhut(){
 		SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
 		int temp =  PlayerPrefs.GetInt("_coin",0);
-		if ( PlayerPrefs.GetInt("_coin",0) >= 10 ) { PlayerPrefs.SetInt ("_coin", temp -= 10);
-			int j =  PlayerPrefs.GetInt("itemhut",0);
-			PlayerPrefs.SetInt ("itemhut", j += 1);
+		if ( PlayerPrefs.GetInt("_coin",0) >= 10 ) { PlayerPrefs.SetInt ("_coin", temp - 10);
+			PlayerPrefs.SetInt ("itemhut", PlayerPrefs.GetInt ("itemhut", 0) + 1);
             Start ();
 		} else {
 			ThongbaohetCoin.SetActive (true);
@@ -87,9 +85,8 @@ public class ShopManager : MonoBehaviour {
 	public void btnProtect(){
 		SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
 		int temp =  PlayerPrefs.GetInt("_coin",0);
-		if ( PlayerPrefs.GetInt("_coin",0) >= 10 ) { PlayerPrefs.SetInt ("_coin", temp -= 10);
-			int j =  PlayerPrefs.GetInt("protect",0);
-			PlayerPrefs.SetInt ("protect", j += 1);
+		if ( PlayerPrefs.GetInt("_coin",0) >= 10 ) { PlayerPrefs.SetInt ("_coin", temp - 10);
+			PlayerPrefs.SetInt ("protect", PlayerPrefs.GetInt ("protect", 0) + 1);
             Start ();
 		} else {
 			ThongbaohetCoin.SetActive (true);
@@ -142,7 +139,7 @@ public class ShopManager : MonoBehaviour {
 						TextSkin3.fontSize = 20;
 					}
 				}
-				PlayerPrefs.SetInt ("_coin", 	temp -= CreatDataJson.player[id].giatien );
+				PlayerPrefs.SetInt ("_coin", temp - CreatDataJson.player[id].giatien);
 				txtSoluongCoin.text = PlayerPrefs.GetInt("_coin",0).ToString();
 				CreatDataJson.player [id].active = 1;
 				CreatDataJson.Instance.SetDataPlayerShop ();
