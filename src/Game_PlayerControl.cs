@@ -24,13 +24,13 @@ public class Game_PlayerControl : MonoBehaviour
 
     public float scorekinhnghiem, scoreplayer, MaxScoreLv, speedCamera, _level;
     public Text txtCoin, txtCoinWin, txtCoinLose, txtCoinPause, txtLevelManchoi, txtLightning, txtSpeedup, txtProtected, TextHoithoai, txtScore, txtLevelPause, txtLevelLose, txtScoreWin, txtBestScore, txtScoreLose, txtBestScoreLose;
-    Vector3 playerTouch, vitricamera, player;
+    Vector3 playerTouch, vitricamera, target;
 
     public static Game_PlayerControl Instance;
 
     private GameObject[] fish, bomb, coin_tien, saobien, consua, stopCa;
     [System.NonSerialized]
-    public bool isPause, isTangSpedd, isGiatDien, vongbaove;
+    public bool isPause, isTangSpeed, isGiatDien, vongbaove;
     public List<AudioClip> clip;
 
     public Sprite StarOn, StarOf;
@@ -103,7 +103,7 @@ public class Game_PlayerControl : MonoBehaviour
         // a half-width of about 8.89.
         LimitX = (LimitBG_X / 2f) - Camera.main.aspect * Camera.main.orthographicSize;
         transform.position = new Vector3(vitrihoisinh.transform.position.x, CameraObject.transform.position.y, transform.position.z);
-        player = transform.position;
+        target = transform.position;
     }
     public void SetSkinPlayer()
     {
@@ -192,12 +192,12 @@ public class Game_PlayerControl : MonoBehaviour
             if (Input.GetMouseButton(0) == true && ischeckwin == false && isPause == false && !EventSystem.current.IsPointerOverGameObject())
             {
                 playerTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                player = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                if (player.x > transform.position.x)
+                target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                if (target.x > transform.position.x)
                 {
                     ChildPlayer.transform.localScale = new Vector3(-1, 1, 0);
                 }
-                else if (player.x < transform.position.x)
+                else if (target.x < transform.position.x)
                 {
                     ChildPlayer.transform.localScale = new Vector3(1, 1, 0);
                 }
@@ -221,9 +221,9 @@ public class Game_PlayerControl : MonoBehaviour
                 {
                     // In chedochoi mode 0 the player cannot pass TransLightning. Any target within
                     // 0.5 left of it, or beyond it, is pulled back onto its x.
-                    if (player.x > TransLightning.position.x - 0.5f)
+                    if (target.x > TransLightning.position.x - 0.5f)
                     {
-                        player.x = TransLightning.position.x;
+                        target.x = TransLightning.position.x;
                         playerTouch.x = TransLightning.position.x;
                     }
                 }
@@ -234,12 +234,12 @@ public class Game_PlayerControl : MonoBehaviour
             if (Input.GetMouseButton(0) == true && ischeckwin == false && isPause == false && !EventSystem.current.IsPointerOverGameObject(0))
             {
                 playerTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                player = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                if (player.x > transform.position.x)
+                target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                if (target.x > transform.position.x)
                 {
                     ChildPlayer.transform.localScale = new Vector3(-1, 1, 0);
                 }
-                else if (player.x < transform.position.x)
+                else if (target.x < transform.position.x)
                 {
                     ChildPlayer.transform.localScale = new Vector3(1, 1, 0);
                 }
@@ -261,15 +261,15 @@ public class Game_PlayerControl : MonoBehaviour
                 }
                 if (PlayerPrefs.GetInt("chedochoi", 0) == 0)
                 {
-                    if (player.x > TransLightning.position.x - 0.5f)
+                    if (target.x > TransLightning.position.x - 0.5f)
                     {
-                        player.x = TransLightning.position.x;
+                        target.x = TransLightning.position.x;
                         playerTouch.x = TransLightning.position.x;
                     }
                 }
             }
         }
-        TrialRender.transform.position = Vector2.Lerp(TrialRender.transform.position, player, 1f);
+        TrialRender.transform.position = Vector2.Lerp(TrialRender.transform.position, target, 1f);
         // speedCamera is used as the Lerp fraction every frame, so the camera closes that share of
         // the remaining gap each frame. Its speed depends on the frame rate.
         CameraObject.transform.position = Vector3.Lerp(CameraObject.transform.position, new Vector3(playerTouch.x, playerTouch.y, -10f), speedCamera);
@@ -277,49 +277,49 @@ public class Game_PlayerControl : MonoBehaviour
         // up faster. It never falls below 0.15 per frame, so the fish still reaches a nearby
         // touch. Example: distance 4, deltaTime 0.016 and size 2 give 0.064, which is raised to
         // 0.15.
-        float llll = Vector2.Distance(transform.position, player) * Time.deltaTime * size / 2;
-        if (llll <= 0.15f)
+        float step = Vector2.Distance(transform.position, target) * Time.deltaTime * size / 2;
+        if (step <= 0.15f)
         {
-            llll = 0.15f;
+            step = 0.15f;
         }
-        transform.position = Vector2.MoveTowards(transform.position, player, llll);
+        transform.position = Vector2.MoveTowards(transform.position, target, step);
     }
     // choi 2 ngon tay
     void ModeChoi2()
     {
         Vector3 delta = joytick.Delta * speedMode2;
         Vector3 newPos = transform.position + delta;
-        // player is the joystick target clamped to the visible camera rectangle. newPos is the
+        // target is the joystick point clamped to the visible camera rectangle. newPos is the
         // same point clamped to the background limits and only drives the camera.
-        player = transform.position + delta;
+        target = transform.position + delta;
 
         float leftLimit = Camera.main.transform.position.x - (Camera.main.orthographicSize * Camera.main.aspect);
         float rightLimit = Camera.main.transform.position.x + (Camera.main.orthographicSize * Camera.main.aspect);
         float bottomLimit = Camera.main.transform.position.y - Camera.main.orthographicSize;
         float topLimit = Camera.main.transform.position.y + Camera.main.orthographicSize;
 
-        if (player.x < leftLimit)
+        if (target.x < leftLimit)
         {
-            player.x = leftLimit;
+            target.x = leftLimit;
         }
-        if (player.x > rightLimit)
+        if (target.x > rightLimit)
         {
-            player.x = rightLimit;
+            target.x = rightLimit;
         }
-        if (player.y < bottomLimit)
+        if (target.y < bottomLimit)
         {
-            player.y = bottomLimit;
+            target.y = bottomLimit;
         }
-        if (player.y > topLimit)
+        if (target.y > topLimit)
         {
-            player.y = topLimit;
+            target.y = topLimit;
         }
 
-        if (player.x > transform.position.x)
+        if (target.x > transform.position.x)
         {
             ChildPlayer.transform.localScale = new Vector3(-1, 1, 0);
         }
-        else if (player.x < transform.position.x)
+        else if (target.x < transform.position.x)
         {
             ChildPlayer.transform.localScale = new Vector3(1, 1, 0);
         }
@@ -341,9 +341,9 @@ public class Game_PlayerControl : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("chedochoi", 0) == 0)
         {
-            if (player.x > TransLightning.position.x - 0.5f)
+            if (target.x > TransLightning.position.x - 0.5f)
             {
-                player.x = TransLightning.position.x;
+                target.x = TransLightning.position.x;
                 newPos.x = TransLightning.position.x;
             }
         }
@@ -351,7 +351,7 @@ public class Game_PlayerControl : MonoBehaviour
         CameraObject.transform.position = Vector3.Lerp(CameraObject.transform.position, new Vector3(newPos.x, newPos.y, -10f), speedCamera*2);
         // Here speed times deltaTime is the Lerp fraction: speed 3 at 60 fps moves about 5% of the
         // way to the target each frame.
-        transform.position = Vector2.Lerp(transform.position, player, speed * Time.deltaTime);
+        transform.position = Vector2.Lerp(transform.position, target, speed * Time.deltaTime);
     }
     // noi so mang 
     private void QuanliMangTru()
@@ -432,23 +432,23 @@ public class Game_PlayerControl : MonoBehaviour
                 else if (size > other.gameObject.GetComponent<LoaiCaControler>().size && checkset == false)
                 {
                     SoundManagerController.Instance.PlaySound(SoundTypes.eatCa);
-                    int skindaeat = PlayerPrefs.GetInt("skinplayer", 0);
-                    TextShowScore(other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skindaeat].kinhnghiem);
-                    scoreplayer += other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skindaeat].kinhnghiem;
+                    int skinplayer = PlayerPrefs.GetInt("skinplayer", 0);
+                    TextShowScore(other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skinplayer].kinhnghiem);
+                    scoreplayer += other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skinplayer].kinhnghiem;
                     // Experience from eating shrinks as the fish grows: full gain below size 4,
                     // half below size 6, a third after that. The score total always gets the full
                     // amount.
                     if (size < 4)
                     {
-                        scorekinhnghiem += other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skindaeat].kinhnghiem;
+                        scorekinhnghiem += other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skinplayer].kinhnghiem;
                     }
                     else if (size < 6)
                     {
-                        scorekinhnghiem += (other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skindaeat].kinhnghiem) / 2;
+                        scorekinhnghiem += (other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skinplayer].kinhnghiem) / 2;
                     }
                     else
                     {
-                        scorekinhnghiem += (other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skindaeat].kinhnghiem) / 3;
+                        scorekinhnghiem += (other.GetComponent<LoaiCaControler>().scoreca + CreatDataJson.player[skinplayer].kinhnghiem) / 3;
                     }
                     ShowThanhScale();
                     skeleton.AnimationName = eat;
@@ -586,11 +586,11 @@ public class Game_PlayerControl : MonoBehaviour
                 GPS.Ins.PostToLeaderboard((int)scoreplayer, "LEADERBOARD_ID_PLACEHOLDER");
 
             }
-            if (player.x > transform.position.x)
+            if (target.x > transform.position.x)
             {
                 transform.GetChild(0).localScale = new Vector3(-1, 1, 0);
             }
-            else if (player.x < transform.position.x)
+            else if (target.x < transform.position.x)
             {
                 transform.GetChild(0).localScale = new Vector3(1, 1, 0);
             }
@@ -612,7 +612,7 @@ public class Game_PlayerControl : MonoBehaviour
             {
                 PlayerPrefs.SetFloat("Maxlv", _level);
             }
-            List<LevelInfor> leveCur = ReadWriteFile.ReadList<List<LevelInfor>>("LevelSave");
+            List<LevelInfor> levels = ReadWriteFile.ReadList<List<LevelInfor>>("LevelSave");
             // Stars depend on lives left: 4 lives give 3 stars, 3 give 2, 2 give 1. With fewer
             // than 2 lives no stars are recorded.
             if (somang >= 4)
@@ -620,7 +620,7 @@ public class Game_PlayerControl : MonoBehaviour
                 // The level was already incremented above, so the level just cleared sits at index
                 // _level - 2. Example: clearing level 3 makes _level 4 and writes to entry 2.
                 // Moving the increment below this line would shift every star rating by one.
-                leveCur[((int)_level) - 2].NumStar = 3;
+                levels[((int)_level) - 2].NumStar = 3;
                 star1.sprite = StarOn;
                 star2.sprite = StarOn;
                 star3.sprite = StarOn;
@@ -630,7 +630,7 @@ public class Game_PlayerControl : MonoBehaviour
             }
             else if (somang >= 3)
             {
-                leveCur[((int)_level) - 2].NumStar = 2;
+                levels[((int)_level) - 2].NumStar = 2;
                 star1.sprite = StarOn;
                 star2.sprite = StarOn;
                 star3.sprite = StarOf;
@@ -640,7 +640,7 @@ public class Game_PlayerControl : MonoBehaviour
             }
             else if (somang >= 2)
             {
-                leveCur[((int)_level) - 2].NumStar = 1;
+                levels[((int)_level) - 2].NumStar = 1;
                 star1.sprite = StarOn;
                 star2.sprite = StarOf;
                 star3.sprite = StarOf;
@@ -657,7 +657,7 @@ public class Game_PlayerControl : MonoBehaviour
                 star2.transform.DOKill();
                 star3.transform.DOKill();
             }
-            ReadWriteFile.SaveList<List<LevelInfor>>(leveCur, "LevelSave");
+            ReadWriteFile.SaveList<List<LevelInfor>>(levels, "LevelSave");
         }
     }
     void Batwin()
@@ -1027,7 +1027,7 @@ public class Game_PlayerControl : MonoBehaviour
     public void btnLeaderBoard()
     {
         SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
-        GPS.Ins.ShowLearderboarchUI();
+        GPS.Ins.ShowLeaderboardUI();
     }
     public void btnAtrischment()
     {

@@ -13,14 +13,14 @@ public class LevelManager : MonoBehaviour
     private void SetNameLevel()
     {
         int index = 0;
-        foreach(Transform tile1 in transform)
+        foreach(Transform row in transform)
         {
-            foreach(Transform tile2 in tile1)
+            foreach(Transform tile in row)
             {
                 // Numbers the tiles from 1 across all rows in hierarchy order. Each tile's first
                 // child needs a Text.
-                tile2.name = (index + 1).ToString();
-                tile2.GetChild(0).GetComponent<Text>().text = tile2.name;
+                tile.name = (index + 1).ToString();
+                tile.GetChild(0).GetComponent<Text>().text = tile.name;
                 index++;
             }
         }

@@ -3,7 +3,7 @@ using Spine.Unity;
 using UnityEngine;
 
 /// <summary>
-/// Enemy fish. Instante holds the last instance that ran Awake.
+/// Enemy fish. Instance holds the last instance that ran Awake.
 /// </summary>
 public class LoaiCaControler : MonoBehaviour
 {
@@ -13,8 +13,8 @@ public class LoaiCaControler : MonoBehaviour
     public float scoreca;
     private int cachdichuyen;
     private int random;
-    private Vector3 abc;
-    public static LoaiCaControler Instante;
+    private Vector3 target;
+    public static LoaiCaControler Instance;
     private GameObject EffectStar;
     [SpineAnimation]
     public string swing;
@@ -31,7 +31,7 @@ public class LoaiCaControler : MonoBehaviour
     }
     private void Awake()
     {
-        Instante = this;
+        Instance = this;
     }
    
     void Start()
@@ -104,7 +104,7 @@ public class LoaiCaControler : MonoBehaviour
         // Narrower than in Start. At level 8 the speed is between 2 and 4.
         speed = Random.Range(1 + PlayerPrefs.GetFloat("_level", 1) /8, 3 + PlayerPrefs.GetFloat("_level", 1) / 8);
         // Integer ranges, so each coordinate is from -50 to 49, and z is 0.
-        abc = new Vector3(Random.Range(-50, 50), Random.Range(-50, 50));
+        target = new Vector3(Random.Range(-50, 50), Random.Range(-50, 50));
             cachdichuyen = Random.Range(1,5);
         
     }
@@ -138,8 +138,8 @@ public class LoaiCaControler : MonoBehaviour
     private void CachDichuyen4()
     {
         // Covers 0.1% of the remaining distance each frame, so the speed depends on frame rate.
-        this.transform.position = Vector3.Lerp(transform.position, abc, 0.001f);
-        if (abc.x < transform.position.x)
+        this.transform.position = Vector3.Lerp(transform.position, target, 0.001f);
+        if (target.x < transform.position.x)
         {
             this.transform.localScale = new Vector3(isLeft ? 1 : -1, 1, 0);
         }
