@@ -19,7 +19,7 @@ public class ButtonSetting : MonoBehaviour
     void Awake()
     {
         Ins = this;
-        SetAnchorPort();
+        SetAnchorPos();
        
     }
     
@@ -34,12 +34,12 @@ public class ButtonSetting : MonoBehaviour
         // bgMusic 1 means muted; the default 0 plays music. listImage[0] is the muted sprite.
         if (PlayerPrefs.GetInt("bgMusic", 0) == 1)
         {
-            SoundManagerController.Instance.StopBackgoundSound();
+            SoundManagerController.Instance.StopBackgroundSound();
             Rect_Music.GetComponent<Image>().sprite = listImage[0];
         }
         else
         {
-            SoundManagerController.Instance.PlayBackgoundSound();
+            SoundManagerController.Instance.PlayBackgroundSound();
             Rect_Music.GetComponent<Image>().sprite = listImage[1];
         }
         // Sound 1 selects listImage2[0]; btnMusic uses the same mapping.
@@ -78,7 +78,7 @@ public class ButtonSetting : MonoBehaviour
     /// Saves the designed positions before collapsing the buttons. It must run before any Show or
     /// Hide, or they would animate back to zero.
     /// </summary>
-    void SetAnchorPort()
+    void SetAnchorPos()
     {
         setting = false;
         rect_shareface =  ShareFace.anchoredPosition;
@@ -166,13 +166,13 @@ public class ButtonSetting : MonoBehaviour
        
         if (PlayerPrefs.GetInt("bgMusic", 0) == 0)
         {
-            SoundManagerController.Instance.StopBackgoundSound();
+            SoundManagerController.Instance.StopBackgroundSound();
             PlayerPrefs.SetInt("bgMusic", 1);
             Rect_Music.GetComponent<Image>().sprite = listImage[0];
         }
         else
         {
-            SoundManagerController.Instance.PlayBackgoundSound();
+            SoundManagerController.Instance.PlayBackgroundSound();
             PlayerPrefs.SetInt("bgMusic", 0);
             Rect_Music.GetComponent<Image>().sprite = listImage[1];
         }

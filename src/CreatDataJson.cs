@@ -22,37 +22,37 @@ public class CreatDataJson : MonoBehaviour
     /// Shared by every script that reads the shop list; null until some instance has run Awake.
     /// </summary>
     public static DataPlayerShop[] player;
-    DataPlayerShop[] playerIntance;
+    DataPlayerShop[] playerInstance;
     [ContextMenu("CreatData")]
-    void SetDataPlayerFrefap()
+    void SetDefaultDataPlayerShop()
     {
         // Default shop: only id 0 starts active and free; prices rise to 4000 for id 3.
-        playerIntance = new DataPlayerShop[4];
+        playerInstance = new DataPlayerShop[4];
 
-        playerIntance[0] = new DataPlayerShop { id = 0, name = "player1", active = 1, giatien = 0, kinhnghiem = 0, speedplayer = 1 };
-        playerIntance[1] = new DataPlayerShop { id = 1, name = "player2", active = 0, giatien = 400, kinhnghiem = 1, speedplayer = 2 };
-        playerIntance[2] = new DataPlayerShop { id = 2, name = "player3", active = 0, giatien = 1000, kinhnghiem = 2, speedplayer = 3 };
-        playerIntance[3] = new DataPlayerShop { id = 3, name = "player4", active = 0, giatien = 4000, kinhnghiem = 3, speedplayer = 4 };
+        playerInstance[0] = new DataPlayerShop { id = 0, name = "player1", active = 1, giatien = 0, kinhnghiem = 0, speedplayer = 1 };
+        playerInstance[1] = new DataPlayerShop { id = 1, name = "player2", active = 0, giatien = 400, kinhnghiem = 1, speedplayer = 2 };
+        playerInstance[2] = new DataPlayerShop { id = 2, name = "player3", active = 0, giatien = 1000, kinhnghiem = 2, speedplayer = 3 };
+        playerInstance[3] = new DataPlayerShop { id = 3, name = "player4", active = 0, giatien = 4000, kinhnghiem = 3, speedplayer = 4 };
 
-        string Data = JsonHelper.ToJson(playerIntance, true);
+        string Data = JsonHelper.ToJson(playerInstance, true);
         PlayerPrefs.SetString("DataShopPlayer", Data);
     }
 
     public void GetDataPlayerShop()
     {
-        string jsonDatadata;
+        string json;
         // On first run nothing is stored, so the default four entries are written before parsing.
         if (PlayerPrefs.GetString("DataShopPlayer", string.Empty) == string.Empty)
         {
-            SetDataPlayerFrefap();
-            jsonDatadata = PlayerPrefs.GetString("DataShopPlayer");
+            SetDefaultDataPlayerShop();
+            json = PlayerPrefs.GetString("DataShopPlayer");
         }
         else
         {
-            jsonDatadata = PlayerPrefs.GetString("DataShopPlayer");
+            json = PlayerPrefs.GetString("DataShopPlayer");
         }
 
-        player = JsonHelper.FromJson<DataPlayerShop>(jsonDatadata);
+        player = JsonHelper.FromJson<DataPlayerShop>(json);
     }
     /// <summary>
     /// Saves the shared static array, then reloads it, so callers get a fresh parsed copy

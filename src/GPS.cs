@@ -94,7 +94,7 @@ public class GPS : MonoBehaviour
     }
 
     // Shows the leaderboard UI if the user is signed in
-    public void ShowLearderboarchUI()
+    public void ShowLeaderboardUI()
     {
         if (Authenticated) Social.ShowLeaderboardUI();
     }

@@ -4,10 +4,10 @@ using System.Collections;
 public class RecycleObj : MonoBehaviour {
 	public int id;
 	void OnEnable(){
-		StartCoroutine (Rycycle ());
+		StartCoroutine (Recycle ());
 	}
 
-	IEnumerator Rycycle(){
+	IEnumerator Recycle(){
 		// An id of 1 returns after half a second; every other id waits three seconds.
 		if (id == 1) {
 			yield return new WaitForSeconds (0.5f);

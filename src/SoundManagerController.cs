@@ -39,9 +39,9 @@ public class SoundManagerController : MonoBehaviour
 			// A value of 0, which is also the default when unset, means music on; any other value
 			// means off. The "Sound" key follows the same rule.
 			if (PlayerPrefs.GetInt ("bgMusic") == 0) {
-				PlayBackgoundSound ();
+				PlayBackgroundSound ();
 			} else {
-				StopBackgoundSound ();
+				StopBackgroundSound ();
 			}
 		}
 	}
@@ -111,12 +111,12 @@ public class SoundManagerController : MonoBehaviour
 		AudioSources.Add (src);
 	}
 
-	public void StopBackgoundSound ()
+	public void StopBackgroundSound ()
 	{
 		BackgroundSound.Pause ();
 	}
 
-	public void PlayBackgoundSound ()
+	public void PlayBackgroundSound ()
 	{
 		BackgroundSound.Play ();
 	}

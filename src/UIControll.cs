@@ -190,7 +190,7 @@ public class UIControll : MonoBehaviour
     public void btnLeaderBoard()
     {
         SoundManagerController.Instance.PlaySound(SoundTypes.TouchBtn);
-        GPS.Ins.ShowLearderboarchUI();
+        GPS.Ins.ShowLeaderboardUI();
     }
     public void btnAtrischment()
     {
